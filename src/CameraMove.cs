@@ -33,6 +33,7 @@ public partial class CameraMove : MonoBehaviour {
     public int yMinLimit;
     private float x;
     private float y;
+    private Vector3 point;
     private Touch touch;
 
     public bool isDrag;

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class IAPManager : MonoBehaviour, IStoreListener
 {
     public static IAPManager Instance { get; set; }
-    private void Avake ()
+    private void Awake ()
     {
         Instance = this;
     }

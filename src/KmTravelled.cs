@@ -6,6 +6,7 @@ public partial class KmTravelled : MonoBehaviour
 {
     private WheelCollider anyWheelCollider;
     private bool isGrounded;
+    private Vector3 lastPosition;
 
     Scene m_Scene;
     private string garageSceneName = "Garage";
@@ -23,6 +24,7 @@ public partial class KmTravelled : MonoBehaviour
             return; // Nu calculeaza distanta parcursa in Garaj
         }
         anyWheelCollider = GetComponentInChildren<WheelCollider>();
+        lastPosition = transform.position;
     }
 
     // Update is called once per frame

@@ -9,6 +9,7 @@ public partial class MoveUITextOnScreen : MonoBehaviour
     public GameObject startPositionGO;
     public GameObject endPositionGO;
     public float speed = 500.0f;
+    private Vector3 startPosition;
 
     private void Awake() 
     {

@@ -73,7 +73,7 @@ public class SaveManager : MonoBehaviour
 
     public bool UnlockCarWithKm(int index, int cost)
     {
-        if (state.distanceTravelled >= cost)
+        if (state.distanceTravelled / 1000.0f >= cost)
         {
             UnlockCar(index);
             Save();
