@@ -283,8 +283,9 @@ public static class Scenes
 
     static Camera MainCamera()
     {
-        var camera = New<Camera>("Main Camera");
+        var camera = New<Camera>("MainCamera");
         camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 1.5f, -6);
         return camera;
     }
 

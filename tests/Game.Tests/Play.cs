@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +12,18 @@ using Xunit;
 static class Play
 {
     /// <summary>A fresh start in Splash, with no prefs or with the given file's.</summary>
-    public static string Boot(string prefs = null) => Capture(() => Program.Boot(prefs));
+    public static string Boot(string prefs = null)
+    {
+        ForgetStore();
+        return Capture(() => Program.Boot(prefs));
+    }
+
+    /// <summary>As at a new run of the game: IAPManager keeps the store it opened in static fields.</summary>
+    public static void ForgetStore()
+    {
+        foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+            typeof(IAPManager).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
 
     /// <summary>From Splash through the privacy policy and ad consent to the Garage.</summary>
     public static string Garage(string prefs = null) =>
@@ -23,7 +35,8 @@ static class Play
     /// <summary>Runs host commands; returns what they printed, the scripts' log included.</summary>
     public static string Do(params string[] lines) => Capture(() => { foreach (string line in lines) Commands.Run(line); });
 
-    static string Capture(Action action)
+    /// <summary>What a direct call printed.</summary>
+    public static string Capture(Action action)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
