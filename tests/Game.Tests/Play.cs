@@ -30,7 +30,7 @@ static class Play
         Boot(prefs) + Do("wait 3", "call Splash AcceptButtonPressed", "call Splash YesButtonPressed", "wait 0.1");
 
     /// <summary>The Garage, then the Level, as the game always goes.</summary>
-    public static string Level() => Garage() + Do("scene Level");
+    public static string Level() => Garage() + Do("scene Level", "wait 0.02");
 
     /// <summary>Runs host commands; returns what they printed, the scripts' log included.</summary>
     public static string Do(params string[] lines) => Capture(() => { foreach (string line in lines) Commands.Run(line); });
