@@ -58,6 +58,7 @@ public class GarageTests
         Assert.Equal("975", Play.Text("GarageManager.totalGoldTextUI"));
         Assert.False(Play.Shown("GarageManager.Lock"));
 
+        Play.State.distanceTravelled = 9999f;
         Play.Do("call GarageManager NextVehicle", "call GarageManager UnlockCarWithKm");
         Assert.NotEqual(3, Play.State.car[2]);
         Play.State.distanceTravelled = 10000f;
