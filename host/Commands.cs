@@ -38,10 +38,7 @@ public static class Commands
             }
         }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
-        {
-            Console.WriteLine("Cannot run '" + line + "': " + e.Message);
-        }
+        catch (Exception e) { Console.WriteLine("Cannot run '" + line + "': " + e.Message); }
         return !Application.quitRequested;
     }
 

@@ -182,7 +182,9 @@ public static class Scenes
             checkpoints.waypointController[i] = route.gameObject;
             checkpoints.startPositionPlayer[i] = Point("CheckpointStartPosition" + i, 100 + 100 * i, 0, 200);
         }
-        Starters(checkpoints, checkpointStarters, racerStarters, trapStarters);
+        checkpoints.allCheckpointsStarters = checkpointStarters;
+        checkpoints.allRacersStarters = racerStarters;
+        checkpoints.allSpeedtrapStarters = trapStarters;
         Off(checkpoints, "countdownPanel", "quitMission", "restartMission", "waypointArrow");
         New<CountdownTimer>();
 
@@ -212,7 +214,9 @@ public static class Scenes
             racers.startPositionPlayer[i] = Point("RacerStartPosition" + i, -200, 0, 100 * i);
             racers.startPositionAICar[i] = Point("RacerAIStartPosition" + i, -195, 0, 100 * i);
         }
-        Starters(racers, checkpointStarters, racerStarters, trapStarters);
+        racers.allCheckpointsStarters = checkpointStarters;
+        racers.allRacersStarters = racerStarters;
+        racers.allSpeedtrapStarters = trapStarters;
         var cinematicCamera = New<RCC_CinematicCamera>("CinematicCamera");
         cinematicCamera.pivot = new GameObject("CinematicPivot");
         cinematicCamera.pivot.transform.SetParent(cinematicCamera.transform);
@@ -304,13 +308,6 @@ public static class Scenes
         if (at != null) car.transform.position = at.position;
         car.gameObject.SetActive(false);
         return car;
-    }
-
-    static void Starters(Component manager, GameObject checkpoints, GameObject racers, GameObject traps)
-    {
-        manager.GetType().GetField("allCheckpointsStarters").SetValue(manager, checkpoints);
-        manager.GetType().GetField("allRacersStarters").SetValue(manager, racers);
-        manager.GetType().GetField("allSpeedtrapStarters").SetValue(manager, traps);
     }
 
     // Every array of objects on the owner that is still empty gets this many slots, for Fill to fill.
