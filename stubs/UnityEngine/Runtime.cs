@@ -59,11 +59,12 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => store.i.TryGetValue(key, out int v) ? v : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => store.f.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => store.s.TryGetValue(key, out string v) ? v : defaultValue;
-        public static void SetInt(string key, int value) { DeleteKey(key); store.i[key] = value; Write(); }
-        public static void SetFloat(string key, float value) { DeleteKey(key); store.f[key] = value; Write(); }
-        public static void SetString(string key, string value) { DeleteKey(key); store.s[key] = value; Write(); }
+        public static void SetInt(string key, int value) { Remove(key); store.i[key] = value; Write(); }
+        public static void SetFloat(string key, float value) { Remove(key); store.f[key] = value; Write(); }
+        public static void SetString(string key, string value) { Remove(key); store.s[key] = value; Write(); }
         public static bool HasKey(string key) => store.i.ContainsKey(key) || store.f.ContainsKey(key) || store.s.ContainsKey(key);
-        public static void DeleteKey(string key) { store.i.Remove(key); store.f.Remove(key); store.s.Remove(key); Write(); }
+        public static void DeleteKey(string key) { Remove(key); Write(); }
+        static void Remove(string key) { store.i.Remove(key); store.f.Remove(key); store.s.Remove(key); }
         public static void DeleteAll() { store = new Store(); Write(); }
         static void Write() { if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(store)); }
     }

@@ -7,8 +7,6 @@ using Xunit;
 
 public class GarageTests
 {
-    static Color Highlight => new Color32(0, 151, 201, 255);
-
     [Fact]
     public void BrowseWrapsAndShowsLockedCarPricesSelectPlayAndDeselect()
     {
