@@ -47,9 +47,13 @@ public static class Commands
         Engine.Objects.Where(g => g.name == name).OrderBy(g => g.activeInHierarchy ? 0 : 1).FirstOrDefault()
         ?? GameObject.FindWithTag(name) ?? throw new ArgumentException("no object named " + name);
 
+    // Only a completed purchase reaches these, and the store stand-in answers unpaid.
+    static readonly string[] Paid = { "IAPBoughtCash", "IAPBoughtGold", "IAPBoughtNoAds", "ProcessPurchase" };
+
     // A public method of a script on the object, as a button, slider or event wired in the editor calls it.
     static void Call(GameObject g, string method, string[] args)
     {
+        if (Paid.Contains(method)) { Console.WriteLine(method + " runs only after a completed purchase: use buy"); return; }
         foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>())
         {
             MethodInfo mi = m.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
@@ -121,13 +125,14 @@ public static class Commands
         return t == typeof(GameObject) ? g : (object)g.GetComponent(t);
     }
 
-    /// <summary>Every text of an active object, with the object's name.</summary>
+    /// <summary>Every text of an active object, with the object's name, then the screen and the time scale.</summary>
     public static string Screen()
     {
         var sb = new StringBuilder();
         foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
             foreach (Text t in g.GetComponents<Text>())
                 if (t.enabled && t.text != "") sb.AppendLine(g.name + ": " + t.text);
+        sb.AppendLine($"Screen: {UnityEngine.Screen.width}x{UnityEngine.Screen.height}, full screen {UnityEngine.Screen.fullScreen}, time scale {Time.timeScale.ToString(Invariant)}");
         return sb.ToString();
     }
 
@@ -141,7 +146,7 @@ public static class Commands
             string state = c switch
             {
                 Text t => $"\"{t.text}\" {t.color}",
-                Image i => $"{i.color}, fill {i.fillAmount}, sprite {(i.sprite ? i.sprite.name + " " + i.sprite.texture.width + "x" + i.sprite.texture.height : "none")}",
+                Image i => $"{i.color}, fill {i.fillAmount}, sprite {(i.sprite ? i.sprite.name + (i.sprite.texture ? " " + i.sprite.texture.width + "x" + i.sprite.texture.height : "") : "none")}",
                 Button b => "interactable " + b.interactable,
                 Slider s => "value " + s.value.ToString(Invariant),
                 Toggle t => "on " + t.isOn,

@@ -17,7 +17,7 @@ public static class Program
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--prefs") prefs = Path.GetFullPath(args[i + 1]);
-            else if (args[i] == "--feed") feed = args[i + 1];
+            else if (args[i] == "--feed") feed = args[i + 1].Contains("://") ? args[i + 1] : Path.GetFullPath(args[i + 1]);
         }
         Boot(prefs, feed);
         string line;

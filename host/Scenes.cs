@@ -96,6 +96,7 @@ public static class Scenes
         var orbit = New<CameraMove>("OrbitCamera");
         orbit.gameObject.AddComponent<Camera>();
         orbit.transform.position = new Vector3(0, 2, -4.5f);
+        orbit.transform.LookAt(spawn.position);
         orbit.target = spawn;
         orbit.iWantToAutoRotating = true;
         orbit.isCameraRotating = true;
@@ -108,7 +109,11 @@ public static class Scenes
         New<RateUsMoreGamesLink>();
         New<MenuTransitionsManager>();
         New<DeletePlayerPrefs>();
-        New<ShopButtonColorChange>();
+        var shopTabs = New<ShopButtonColorChange>();
+        Set(garage, "cashButtonIMG");
+        Set(garage, "goldButtonIMG");
+        shopTabs.cashButtonIMG = garage.cashButtonIMG;
+        shopTabs.goldButtonIMG = garage.goldButtonIMG;
     }
 
     static void Level()

@@ -191,10 +191,12 @@ public class GarageShopTests
         Play.Garage();
         Assert.True(Advertisements.Instance.bannerShown);
         Assert.True(Play.Get<Button>("AdManager.rewardedVideoButtonForGold").interactable);
-        Play.Do("call GarageManager ShowShopGold", "call ShopButtonColorChange OnClickCash");
+        Play.Do("call GarageManager ShowShopGold");
         Assert.Equal(new Color32(255, 162, 0, 255), Play.Get<Image>("GarageManager.goldButtonIMG").color);
         Assert.Equal(new Color32(120, 120, 120, 255), Play.Get<Image>("GarageManager.cashButtonIMG").color);
-        Assert.Equal(new Color32(0, 255, 0, 255), Play.Get<Image>("ShopButtonColorChange.cashButtonIMG").color);
+        Play.Do("call ShopButtonColorChange OnClickCash");
+        Assert.Equal(new Color32(0, 255, 0, 255), Play.Get<Image>("GarageManager.cashButtonIMG").color);
+        Assert.Equal(new Color32(120, 120, 120, 255), Play.Get<Image>("GarageManager.goldButtonIMG").color);
 
         Play.Do("call AdManager ShowRewardedVideoForCash", "call AdManager ShowRewardedVideoForGold");
         Assert.Equal(5000, Play.State.money);
@@ -219,7 +221,9 @@ public class GarageShopTests
         Assert.Equal(new[] { "$0.99", "$2.99", "$4.99", "$9.99" }, Enumerable.Range(1, 4).Select(i => Play.Text("IAPManager.goldText_" + i)));
         Assert.Equal("$1.99", Play.Text("IAPManager.noAdsText"));
         Assert.Contains("OnPurchaseFailed: FAIL. Product: 'cash200000', PurchaseFailureReason: PaymentDeclined", Play.Do("buy cash200000"));
+        Play.Do("call SaveManager IAPBoughtCash 200000", "call SaveManager IAPBoughtNoAds", "call IAPManager ProcessPurchase x");
         Assert.Equal(0, Play.State.money);
+        Assert.True(Advertisements.Instance.bannerShown);
         Assert.Contains("Not supported on this platform", Play.Do("call IAPManager RestorePurchases"));
 
         var iap = Play.Get<IAPManager>("IAPManager");
@@ -287,7 +291,7 @@ public class GarageShopTests
         Play.Do("call TopNotificationBarManager ShowTopNotificationForMoney GIFT 2000", "wait 3.9");
         Assert.Equal("2,000", Play.Text("TopNotificationBarManager.AmountText"));
         Assert.True(Play.Shown("TopNotificationBarManager.RewardMoneyIcon_1") && Play.Shown("TopNotificationBarManager.TopRewardNotification"));
-        Assert.Equal("TopNotificationBarManager.icon[1]", Play.Get<Image>("TopNotificationBarManager.ActionIcon").sprite.name);
+        Assert.Contains("sprite TopNotificationBarManager.icon[1]" + System.Environment.NewLine, Play.Do("show TopNotificationBarManager.ActionIcon"));
         Play.Do("wait 0.1");
         Assert.False(Play.Shown("TopNotificationBarManager.TopRewardNotification"));
     }
@@ -319,6 +323,7 @@ public class GarageMenuTests
         Assert.Equal(start.magnitude, orbit.transform.position.magnitude, 3);
 
         Play.Do("set OrbitCamera CameraMove.isDrag true", "wait 0.02");
+        Assert.Equal(23.96f, orbit.transform.eulerAngles.x, 2);
         float yaw = orbit.transform.eulerAngles.y;
         Play.Do("touch 10 10 10 0");
         Assert.InRange(orbit.transform.eulerAngles.y - yaw, 8f, 8.05f);
@@ -335,6 +340,9 @@ public class GarageMenuTests
     public void SelectLevelAndLoadWithBarThenRestart()
     {
         Play.Garage();
+        Assert.Contains("Scene 'Nowhere' couldn't be loaded", Play.Do("scene Nowhere"));
+        Assert.Equal("Garage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(Play.Shown("GarageManager"));
         Play.Do("call FenviraLoadLevel SelectLevel 1", "call FenviraLoadLevel LoadSceneWithBar Level");
         Assert.True(Play.Shown("FenviraLoadLevel.LoadingPanel"));
         Play.Do("wait 0.04");
@@ -410,8 +418,7 @@ public class GarageMenuTests
     public void ScreenIs720pFullScreenWithA16By9Camera()
     {
         Play.Boot();
-        Assert.Equal(new[] { 1280, 720 }, new[] { Screen.width, Screen.height });
-        Assert.True(Screen.fullScreen);
+        Assert.EndsWith("Screen: 1280x720, full screen True, time scale 1" + System.Environment.NewLine, Play.Do("show"));
         Assert.Equal(16f / 9f, Camera.main.aspect, 5);
     }
 }
