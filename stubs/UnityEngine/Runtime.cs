@@ -161,17 +161,16 @@ namespace UnityEngine.SceneManagement
         internal static void Clear() { scenes.Clear(); pending = null; active = default; }
 
         public static Scene GetActiveScene() => active;
-        public static void LoadScene(string sceneName) { if (Known(sceneName)) Load(Index(sceneName)); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) => Known(sceneName) ? pending = new AsyncOperation { sceneIndex = Index(sceneName) } : null;
+        public static void LoadScene(string sceneName) { int index = Index(sceneName); if (index >= 0) Load(index); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { int index = Index(sceneName); return index < 0 ? null : LoadSceneAsync(index); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => pending = new AsyncOperation { sceneIndex = sceneBuildIndex };
-        static int Index(string name) => scenes.FindIndex(s => s.name == name);
 
-        // An unknown name is logged, and the running scene stays.
-        static bool Known(string name)
+        // The scene's build index; an unknown name is logged and gives -1, so the running scene stays.
+        static int Index(string name)
         {
-            if (Index(name) >= 0) return true;
-            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-            return false;
+            int index = scenes.FindIndex(s => s.name == name);
+            if (index < 0) Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            return index;
         }
 
         // At each frame's end the pending load rises to 0.9 in steps, then the scene switches.
