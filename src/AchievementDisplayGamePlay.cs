@@ -30,7 +30,8 @@ public class AchievementDisplayGamePlay : MonoBehaviour
         AchievementDescription.text = "x " + SaveManager.Instance.state.bigMoneyCollectedTotal.ToString() ;
 
         // WaitForSeconds uses scaled time, so a changed Time.timeScale stretches or shortens the 5
-        // second wait.
+        // second wait. An earlier hide timer is stopped, so it does not cut this one short.
+        StopAllCoroutines();
         StartCoroutine(HideAchievementPanel(5));
     }
 
@@ -42,7 +43,8 @@ public class AchievementDisplayGamePlay : MonoBehaviour
 
         AchievementDescription.text = "x " + SaveManager.Instance.state.speedTrapsCompletedTotal.ToString();
 
-        // Each call starts its own hide timer, and earlier timers are not cancelled.
+        // Each call starts its own hide timer and stops the earlier one.
+        StopAllCoroutines();
         StartCoroutine(HideAchievementPanel(5));
     }
 

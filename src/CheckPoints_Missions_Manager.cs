@@ -182,6 +182,8 @@ public class CheckPoints_Missions_Manager : MonoBehaviour
         RCC_SceneManager.Instance.activePlayerVehicle.gameObject.transform.localPosition = startPositionPlayer[activeMissionID].transform.localPosition;
         RCC_SceneManager.Instance.activePlayerVehicle.gameObject.transform.localRotation = startPositionPlayer[activeMissionID].transform.localRotation;
         RCC_SceneManager.Instance.activePlayerVehicle.SetCanControl(false);
+        // A restart stops the earlier countdown, so it cannot hide the new one's panel.
+        StopAllCoroutines();
         StartCoroutine(Countdown());
     }
 

@@ -23,6 +23,12 @@ public class Checkpoints_Start : MonoBehaviour
 
     void OnTriggerEnter (Collider obj)
     {
+        // Driving back in before the window hides keeps it open.
+        if (obj.gameObject.tag == "Player")
+        {
+            StopAllCoroutines();
+        }
+
         if (!isTriggered && obj.gameObject.tag == "Player")
         {
             CheckPoints_Missions_Manager.Instance.ShowStartMissionUI();

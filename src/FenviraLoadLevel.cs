@@ -67,13 +67,13 @@ public class FenviraLoadLevel : MonoBehaviour
         // Wait until the asynchronous scene fully loads
         while (!asyncLoad.isDone)
         {
-            // Below 0.9 the bar is rescaled but the text shows raw progress. For example, progress
-            // 0.45 gives a bar of 0.5 and "45%".
+            // Below 0.9 the bar and the text are rescaled alike. For example, progress 0.45 gives a
+            // bar of 0.5 and "50%".
             if(asyncLoad.progress < 0.9f)
             {
                 loadingBar.value = asyncLoad.progress / 0.9f;
 
-                percentage = asyncLoad.progress * 100;
+                percentage = asyncLoad.progress / 0.9f * 100;
                 percentText.text = ((int)percentage).ToString() + "%";
 
             }else
@@ -101,13 +101,13 @@ public class FenviraLoadLevel : MonoBehaviour
         // Wait until the asynchronous scene fully loads
         while (!asyncLoad.isDone)
         {
-            // Same mapping as the load above: 0.45 gives a bar of 0.5 and "45%", while 0.9 gives 1
+            // Same mapping as the load above: 0.45 gives a bar of 0.5 and "50%", while 0.9 gives 1
             // and "100%".
             if (asyncLoad.progress < 0.9f)
             {
                 loadingBar.value = asyncLoad.progress / 0.9f;
 
-                percentage = asyncLoad.progress * 100;
+                percentage = asyncLoad.progress / 0.9f * 100;
                 percentText.text = ((int)percentage).ToString() + "%";
 
             }

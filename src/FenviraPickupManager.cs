@@ -132,6 +132,8 @@ public class FenviraPickupManager : MonoBehaviour
         iconOfObject.sprite = moneySprite;
 
         collectiblePanel.GetComponent<Canvas>().enabled = true;
+        // The earlier pickup's hide timer is stopped, so it does not cut this display short.
+        StopAllCoroutines();
 
         // Uses >= so the all-collected achievement still fires if the saved total runs past the
         // array length.
@@ -164,6 +166,7 @@ public class FenviraPickupManager : MonoBehaviour
         iconOfObject.sprite = goldSprite;
 
         collectiblePanel.GetComponent<Canvas>().enabled = true;
+        StopAllCoroutines();
 
         if (SaveManager.Instance.state.bigGoldCollectedTotal >= bigGold.Length)
         {

@@ -102,27 +102,31 @@ public class GiftButton : MonoBehaviour
 	//YouTube Button
 	public void OnClickWait_YoutubeButton()
 	{
-		// The reward is delayed 2 s, presumably while the page opens. Repeated taps inside that
-		// window queue several invokes and pay out more than once.
-		Invoke("YoutubeButtonClicked", 2.0f);
+		// The reward is delayed 2 s, presumably while the page opens. Taps inside that window
+		// queue nothing more, so the reward is paid once.
+		if(!IsInvoking("YoutubeButtonClicked"))
+			Invoke("YoutubeButtonClicked", 2.0f);
 	}
 
 	//GooglePlus Button
 	public void OnClickWait_GoogleButton()
 	{
-		Invoke("GoogleButtonClicked", 2.0f);
+		if(!IsInvoking("GoogleButtonClicked"))
+			Invoke("GoogleButtonClicked", 2.0f);
 	}
 
 	//Facebook Button
 	public void OnClickWait_FacebookButton()
 	{
-		Invoke("FacebookButtonClicked", 2.0f);
+		if(!IsInvoking("FacebookButtonClicked"))
+			Invoke("FacebookButtonClicked", 2.0f);
 	}
 
 	//Twitter Button
 	public void OnClickWait_TwitterButton()
 	{
-		Invoke("TwitterButtonClicked", 2.0f);
+		if(!IsInvoking("TwitterButtonClicked"))
+			Invoke("TwitterButtonClicked", 2.0f);
 	}
 
 	void YoutubeButtonClicked()

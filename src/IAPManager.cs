@@ -19,6 +19,10 @@ public class IAPManager : MonoBehaviour, IStoreListener
         {
             InitializePurchasing();
         }
+        else
+        {
+            OnInitialized(m_StoreController, m_StoreExtensionProvider);
+        }
     }
 
 

@@ -11,7 +11,7 @@ public class Money_System : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        SaveManager.Instance.state.money = 999;
+        totalMoney = 999;
 
         UpdateMoneyText();
 
@@ -19,15 +19,15 @@ public class Money_System : MonoBehaviour
 	
     public void UpdateMoneyText()
     {
-        totalMoneyTextUI.text = SaveManager.Instance.state.money.ToString();
+        totalMoneyTextUI.text = totalMoney.ToString();
 
         if (totalMoney > 50)
         {
-            totalMoneyTextUI.text = "$ " + SaveManager.Instance.state.money.ToString("###,###,###,###") + "";
+            totalMoneyTextUI.text = "$ " + totalMoney.ToString("###,###,###,###") + "";
         }
         else
         {
-            totalMoneyTextUI.text = "$ " + SaveManager.Instance.state.money.ToString() + "";
+            totalMoneyTextUI.text = "$ " + totalMoney.ToString() + "";
         }
 
     }
@@ -43,6 +43,7 @@ public class Money_System : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.M))
         {
             PlayerPrefs.SetInt("PlayerTotalMoney", PlayerPrefs.GetInt("PlayerTotalMoney") + 50);
+            GetMoney();
             UpdateMoneyText();
 
         }

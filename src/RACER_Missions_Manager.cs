@@ -286,6 +286,7 @@ public class Racer_Missions_Manager : MonoBehaviour
         RCC.SetControl(aiRacer[activeAIRacerID], true);
 
         quitMission.gameObject.SetActive(true);
+        quitMission.onClick.RemoveAllListeners();
         quitMission.onClick.AddListener(() =>
         {
             QuitMission();
@@ -336,6 +337,7 @@ public class Racer_Missions_Manager : MonoBehaviour
 
         racerCanvas.GetComponent<Canvas>().enabled = true;
 
+        closeButton.onClick.RemoveAllListeners();
         closeButton.onClick.AddListener(() =>
         {
             MissionFailed();

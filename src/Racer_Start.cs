@@ -21,6 +21,12 @@ public class Racer_Start : MonoBehaviour
 
     void OnTriggerEnter(Collider obj)
     {
+        // Driving back in before the window hides keeps it open.
+        if (obj.gameObject.tag == "Player")
+        {
+            StopAllCoroutines();
+        }
+
         // isTriggered stops the window reopening while the player stays inside the zone.
         if (!isTriggered && obj.gameObject.tag == "Player")
         {
@@ -30,6 +36,8 @@ public class Racer_Start : MonoBehaviour
             // IDs start at zero, so mission 0 shows as "Racer Mission 1".
             Racer_Missions_Manager.Instance.missionTitleText.text = "Racer Mission " + (missionId + 1);
             Racer_Missions_Manager.Instance.moneyRewardText.text = Racer_Missions_Manager.Instance.missionReward[missionId].ToString("###,###,###,###");
+            // The start button is shared by all start zones, so only the last zone entered starts.
+            Racer_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
             Racer_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() =>
             {
                 Racer_Missions_Manager.Instance.StartMission(missionId, AIRacerID);

@@ -265,6 +265,7 @@ public class SaveManager : MonoBehaviour
     public void ResetSave()
     {
         PlayerPrefs.DeleteKey("save");
+        state = new SaveState();
     }
     public void PlayerPreferenceCarBehaviorType(int index)
     {

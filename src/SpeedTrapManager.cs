@@ -225,11 +225,6 @@ public class SpeedTrapManager : MonoBehaviour
             {
                 VideoUnavailableUIWindow.Instance.ShowWindow();
             }
-
-            if (SaveManager.Instance.state.speedTrapsCompletedTotal >= speedTraps.Length)
-            {
-                AchievementDisplayGamePlay.Instance.ShowAchievementSpeedTrapsAll();
-            }
         }
 
        
@@ -249,6 +244,12 @@ public class SpeedTrapManager : MonoBehaviour
             AudioListener.pause = false;
             Time.timeScale = 1f;
             FloatingTextManager.Instance.ShowMoneyFloatingText(activeSpeedTrapReward);
+
+            // Checked after the save call, so the total can include this trap.
+            if (SaveManager.Instance.state.speedTrapsCompletedTotal >= speedTraps.Length)
+            {
+                AchievementDisplayGamePlay.Instance.ShowAchievementSpeedTrapsAll();
+            }
             PauseMenu.Instance.UnpauseGame();
         }
     }

@@ -62,7 +62,7 @@ public class SplashScreenOK : MonoBehaviour
             if (asyncLoad.progress < 0.9f)
             {
                 loadingBar.value = asyncLoad.progress / 0.9f;
-                percentage = (asyncLoad.progress * 100);
+                percentage = (asyncLoad.progress / 0.9f * 100);
                 percentText.text = (int)percentage + "%";
             }
             else
@@ -92,6 +92,8 @@ public class SplashScreenOK : MonoBehaviour
         {
             GDPRPanel.SetActive(false);
             StartCoroutine(LoadYourAsyncSceneWithBar(NextSceneToLoad));
+
+            Advertisements.Instance.Initialize();
         }
 
     }

@@ -35,11 +35,8 @@ public class TopNotificationBarManager : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
-	}
-
-	void Start () 
-	{
-		// The panel starts hidden. Each Show call activates it and schedules its own hide.
+		// The panel starts hidden, before any Start can show it. Each Show call activates it and
+		// schedules its hide.
 		TopRewardNotification.SetActive(false);
 	}
 	
@@ -77,8 +74,8 @@ public class TopNotificationBarManager : MonoBehaviour
 
 		TopRewardNotification.SetActive(true);
 
-		// Each call starts another hide timer. Rapid calls let an earlier timer hide a newer
-		// banner early.
+		// A newer banner stops the earlier hide timer, so it is shown for the whole delay.
+		StopAllCoroutines();
 		StartCoroutine(HideAfter(hidePanelAfterDelay));
 	}
 	
@@ -111,6 +108,7 @@ public class TopNotificationBarManager : MonoBehaviour
 
 		TopRewardNotification.SetActive(true);
 
+		StopAllCoroutines();
 		StartCoroutine(HideAfter(hidePanelAfterDelay));
 	}
 	

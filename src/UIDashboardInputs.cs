@@ -500,6 +500,7 @@ public class UIDashboardInputs : MonoBehaviour
     // change drift behavior
     public void SetBehaviorType()
     {
+        okDriftWindowButton.onClick.RemoveAllListeners();
         if (SaveManager.Instance.state.carBehaviorType == 0)
         {
             driftWindowCanvas.GetComponent<Canvas>().enabled = true;

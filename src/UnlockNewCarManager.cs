@@ -38,8 +38,8 @@ public class UnlockNewCarManager : MonoBehaviour
         // set next car to unlock
         currCarToUnlock = SaveManager.Instance.state.currentCarToUnlockWithKm;
 
-        // check if car is unlocked
-        while (SaveManager.Instance.IsCarOwned(garageCarID[currCarToUnlock]))
+        // check if car is unlocked; once all are owned, the last one stays shown
+        while (currCarToUnlock < garageCarID.Length - 1 && SaveManager.Instance.IsCarOwned(garageCarID[currCarToUnlock]))
         {
             currCarToUnlock++;
             SaveManager.Instance.NextCarToUnlockWithKm(currCarToUnlock);

@@ -13,8 +13,8 @@ public class Windturbine : MonoBehaviour
 		// Hidden rotors stay frozen; isVisible counts any camera, including scene view.
 		if (this.myRenderer.isVisible)
 		{
-			// The modulo binds to this frame's step only, so angle itself keeps growing past 360.
-			this.angle += Time.deltaTime * this.speed % 360f;
+			// The angle wraps at 360, so it keeps its float precision over a long session.
+			this.angle = (this.angle + Time.deltaTime * this.speed) % 360f;
 			base.transform.localEulerAngles = new Vector3(0f, 0f, this.angle);
 		}
 	}

@@ -89,9 +89,8 @@ public class inhouse_system : MonoBehaviour
 	
 	void get_unit(XmlNode C)
 	{
-		// Every child must have a "name" attribute. A node without one, such as a comment or text
-		// node, gives a null Attributes entry and throws here.
-		if(C.Attributes["name"].Value == ad_name)
+		// A node without a "name" attribute, such as a comment or text node, is skipped.
+		if(C.Attributes?["name"]?.Value == ad_name)
 		{
 			XmlNodeList Ad_Units = C.ChildNodes;
 			foreach(XmlNode unity in Ad_Units)

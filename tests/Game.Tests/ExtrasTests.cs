@@ -19,14 +19,18 @@ public class ExtrasTests
     public void OldMoneyDisplayKeysAndPrefsMoney()
     {
         Play.Boot();
+        Play.State.money = 5000;
         Play.Do("scene Extras");
         Assert.Equal("$ 999", Play.Text("Money_System.totalMoneyTextUI"));
+        Assert.Equal(5000, Play.State.money);
         Play.Do("key M");
         Assert.Equal(50, PlayerPrefs.GetInt("PlayerTotalMoney"));
+        Assert.Equal("$ 50", Play.Text("Money_System.totalMoneyTextUI"));
         var money = Play.Get<Money_System>("Money_System");
         Assert.Equal(50, money.GetMoney());
         Play.Do("call Money_System SetMoney 25", "call Money_System ChangeMoney 100");
         Assert.Equal(175, PlayerPrefs.GetInt("PlayerTotalMoney"));
+        Assert.Equal("$ 175", Play.Text("Money_System.totalMoneyTextUI"));
         Play.Do("key D");
         Assert.False(PlayerPrefs.HasKey("PlayerTotalMoney") || PlayerPrefs.HasKey("save"));
     }

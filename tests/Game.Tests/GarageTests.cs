@@ -242,6 +242,8 @@ public class GarageShopTests
         Assert.Equal(3, Play.State.userPurchasedNoAds);
         Assert.False(Advertisements.Instance.bannerShown || Advertisements.Instance.IsInterstitialAvailable());
 
+        Play.Do("scene Garage");
+        Assert.Equal("$0.99", Play.Text("IAPManager.cashText_1"));
         Play.ForgetStore();
         Play.Do("scene Level");
         Assert.Equal("$1.99", Play.Text("IAPManager.noAdsText_PlayLevel"));
@@ -260,7 +262,7 @@ public class GarageShopTests
         Play.Do("net on", "call GiftButtonShowIfInternet CheckInternetConnection");
         Assert.True(Play.Shown("GiftButtonShowIfInternet.GiftPanel"));
 
-        Play.Do("call GiftButton OnClickWait_YoutubeButton", "call GiftButton OnClickWait_FacebookButton", "wait 1.9");
+        Play.Do("call GiftButton OnClickWait_YoutubeButton", "call GiftButton OnClickWait_YoutubeButton", "call GiftButton OnClickWait_FacebookButton", "wait 1.9");
         Assert.Equal(0, Play.State.gold);
         Play.Do("wait 0.1");
         Assert.Equal(10, Play.State.gold);
@@ -346,7 +348,7 @@ public class GarageMenuTests
         Play.Do("call FenviraLoadLevel SelectLevel 1", "call FenviraLoadLevel LoadSceneWithBar Level");
         Assert.True(Play.Shown("FenviraLoadLevel.LoadingPanel"));
         Play.Do("wait 0.04");
-        Assert.Equal("30%", Play.Text("FenviraLoadLevel.percentText"));
+        Assert.Equal("33%", Play.Text("FenviraLoadLevel.percentText"));
         Play.Do("wait 0.05");
         Assert.Equal("Level", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.True(Play.Shown("SpawnPoint1"));

@@ -120,6 +120,10 @@ public class LevelTests
         Play.Get<Button>("UnlockNewCarManager.carButton").interactable = false;
         Play.Do("call UnlockNewCarManager MakeButtonInteractable");
         Assert.True(Play.Get<Button>("UnlockNewCarManager.carButton").interactable);
+
+        foreach (int id in Play.Get<UnlockNewCarManager>("UnlockNewCarManager").garageCarID) Play.State.car[id] = 3;
+        Play.Do("call PauseMenu RefreshKmOnPauseMenu");
+        Assert.Equal("UnlockNewCarManager.carSprites[7]", Play.Get<Image>("UnlockNewCarManager.carImage").sprite.name);
     }
 
     [Fact]
@@ -230,11 +234,13 @@ public class MissionTests
     public void RacerMissionWinPaysAndRacerFirstFails()
     {
         Play.Level();
-        Play.Do("trigger RacerStart0 enter Player");
+        Play.Do("trigger RacerStart1 enter Player", "trigger RacerStart1 exit Player", "wait 2", "trigger RacerStart0 enter Player");
         Assert.Equal("Racer Mission 1", Play.Text("Racer_Missions_Manager.missionTitleText"));
         Play.Do("click Racer_Missions_Manager.startMissionButton");
         var racer = Play.Get<RCC_CarControllerV3>("AIRacer0");
         Assert.True(racer.gameObject.activeSelf && Play.Shown("CinematicCamera"));
+        // The zone left before starts nothing: its racer stays where it was.
+        Assert.Equal(Vector3.zero, Play.Object("AIRacer1").transform.position);
         Assert.True(Play.Get<Animator>("CinematicBeforeRace").GetBool("shouldStart"));
         Assert.Equal(new Vector3(-200, 0, 0), Play.Car.transform.position);
         Play.Do("call Racer_Missions_Manager StartCountDown", "wait 2.9");

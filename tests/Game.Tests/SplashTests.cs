@@ -20,7 +20,7 @@ public class SplashTests
         Assert.False(Play.Shown("Splash.WindowGDPR"));
 
         Play.Do("call Splash NoButtonPressed", "wait 0.04");
-        Assert.Equal("30%", Play.Text("Splash.percentText"));
+        Assert.Equal("33%", Play.Text("Splash.percentText"));
         Assert.Equal(0.3f / 0.9f, Play.Get<UnityEngine.UI.Slider>("Splash.loadingBar").value, 3);
         Play.Do("wait 0.05");
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
@@ -68,6 +68,8 @@ public class SplashTests
 
         Play.Do("call SaveManager ResetSave");
         Assert.False(PlayerPrefs.HasKey("save"));
+        Play.Do("call SaveManager PlayerPreferenceDistanceUnits 1");
+        Assert.Contains("<money>0</money>", PlayerPrefs.GetString("save"));
         File.Delete(prefs);
     }
 }
