@@ -60,10 +60,10 @@ public partial class CameraMove : MonoBehaviour {
 
     void Update()
     {
-        if (iWantToAutoRotating)
+        if (iWantToAutoRotating && isCameraRotating)
         {
             // Turns about world up at 20 × autorotateSpeed degrees per second. The default 0.1
-            // gives 2 degrees per second.
+            // gives 2 degrees per second. A drag pauses it for autorotatePauseTime seconds.
             transform.RotateAround(point, new Vector3(0.0f, 1.0f, 0.0f), 20 * Time.deltaTime * autorotateSpeed);
         }
 

@@ -123,8 +123,9 @@ public class ColorPickerOnCarNEW : MonoBehaviour {
             ColorWheel = InitialWheelColor;
             ColorNeon = InitialNeonColor;
 
-            // Listeners pile up each time this runs and are never removed, so one picker change
-            // calls every car's handler; the ID check keeps only the shown car reacting.
+            // The handlers an earlier car or an earlier opening added are removed first, so each
+            // picker holds only the shown car's handler.
+            pickerBody.onValueChanged.RemoveAllListeners ();
             pickerBody.onValueChanged.AddListener (color => {
                 if (ID == GarageManager.Instance.selectedIndex) {
                     bodyMaterial.color = color;
@@ -143,6 +144,7 @@ public class ColorPickerOnCarNEW : MonoBehaviour {
             pickerBody.CurrentColor = ColorBody;
 
 
+            pickerWheel.onValueChanged.RemoveAllListeners ();
             pickerWheel.onValueChanged.AddListener (color => {
                 if (ID == GarageManager.Instance.selectedIndex) {
                     wheelMaterial.color = color;
@@ -157,6 +159,7 @@ public class ColorPickerOnCarNEW : MonoBehaviour {
             pickerWheel.CurrentColor = ColorWheel;
 
 
+            pickerNeon.onValueChanged.RemoveAllListeners ();
             pickerNeon.onValueChanged.AddListener (color => {
                 if (ID == GarageManager.Instance.selectedIndex) {
                     neonMaterial.color = color;

@@ -148,6 +148,15 @@ public class inhouse_system : MonoBehaviour
 				
 				yield return www;
 				
+				// A failed icon download, or a feed without an icon link, hides the panel instead of
+				// showing an empty image as the ad.
+				if (!string.IsNullOrEmpty(www.error))
+				{
+					InHouseSystem.SetActive(false);
+					www.Dispose();
+					yield break;
+				}
+				
 				// ad_texture must be assigned in the Inspector, because the image is loaded into
 				// that existing texture. The texture is resized to fit the image.
 				www.LoadImageIntoTexture(ad_texture);
