@@ -168,38 +168,38 @@ public class AchievementsManager : MonoBehaviour
     /// </summary>
     public void CheckMBAchievements()
     {
-        int fruitID = 0;
+        int tier = 0;
 
         // This check runs first, so collecting every pickup unlocks all six even if the pickup
         // count is below 25.
         if (SaveManager.Instance.state.bigMoneyCollectedTotal >= SaveManager.Instance.state.bigMoneyPickup.Length)
         {
-            fruitID = 6;
+            tier = 6;
         }
         else if (SaveManager.Instance.state.bigMoneyCollectedTotal >= 25 && SaveManager.Instance.state.bigMoneyCollectedTotal < SaveManager.Instance.state.bigMoneyPickup.Length)
         {
-            fruitID = 5;
+            tier = 5;
         }
         else if (SaveManager.Instance.state.bigMoneyCollectedTotal >= 20 && SaveManager.Instance.state.bigMoneyCollectedTotal < 25)
         {
-            fruitID = 4;
+            tier = 4;
         }
         else if (SaveManager.Instance.state.bigMoneyCollectedTotal >= 10 && SaveManager.Instance.state.bigMoneyCollectedTotal < 20)
         {
-            fruitID = 3;
+            tier = 3;
         }
         else if (SaveManager.Instance.state.bigMoneyCollectedTotal >= 5 && SaveManager.Instance.state.bigMoneyCollectedTotal < 10)
         {
-            fruitID = 2;
+            tier = 2;
         }
         else if (SaveManager.Instance.state.bigMoneyCollectedTotal >= 1 && SaveManager.Instance.state.bigMoneyCollectedTotal < 5)
         {
             // A total of 0 (or less) falls through to the default case, which keeps every lock
             // shown.
-            fruitID = 1;
+            tier = 1;
         }
 
-        switch (fruitID)
+        switch (tier)
         {
             case 6:
                 MBLocks[0].SetActive(false);
@@ -270,34 +270,34 @@ public class AchievementsManager : MonoBehaviour
     /// </summary>
     public void CheckSTAchievements()
     {
-        int fruitID = 0;
+        int tier = 0;
 
         if (SaveManager.Instance.state.speedTrapsCompletedTotal >= SaveManager.Instance.state.speedTrapChallenge.Length)
         {
-            fruitID = 6;
+            tier = 6;
         }
         else if (SaveManager.Instance.state.speedTrapsCompletedTotal >= 25 && SaveManager.Instance.state.speedTrapsCompletedTotal < SaveManager.Instance.state.speedTrapChallenge.Length)
         {
-            fruitID = 5;
+            tier = 5;
         }
         else if (SaveManager.Instance.state.speedTrapsCompletedTotal >= 20 && SaveManager.Instance.state.speedTrapsCompletedTotal < 25)
         {
-            fruitID = 4;
+            tier = 4;
         }
         else if (SaveManager.Instance.state.speedTrapsCompletedTotal >= 10 && SaveManager.Instance.state.speedTrapsCompletedTotal < 20)
         {
-            fruitID = 3;
+            tier = 3;
         }
         else if (SaveManager.Instance.state.speedTrapsCompletedTotal >= 5 && SaveManager.Instance.state.speedTrapsCompletedTotal < 10)
         {
-            fruitID = 2;
+            tier = 2;
         }
         else if (SaveManager.Instance.state.speedTrapsCompletedTotal >= 1 && SaveManager.Instance.state.speedTrapsCompletedTotal < 5)
         {
-            fruitID = 1;
+            tier = 1;
         }
 
-        switch (fruitID)
+        switch (tier)
         {
             case 6:
                 STLocks[0].SetActive(false);
@@ -369,39 +369,39 @@ public class AchievementsManager : MonoBehaviour
     /// </summary>
     public void CheckTDAchievements()
     {
-        int fruitID = 0;
+        int tier = 0;
 
         if (SaveManager.Instance.state.distanceTravelled / 1000f >= 1000f)
         {
-            fruitID = 6;
+            tier = 6;
         }
         else if ((SaveManager.Instance.state.distanceTravelled / 1000f >= 500f) && 
                     (SaveManager.Instance.state.distanceTravelled / 1000f < 1000f))
         {
-            fruitID = 5;
+            tier = 5;
         }
         else if ((SaveManager.Instance.state.distanceTravelled / 1000f >= 200f) && 
                  (SaveManager.Instance.state.distanceTravelled / 1000f < 500f))
         {
-            fruitID = 4;
+            tier = 4;
         }
         else if ((SaveManager.Instance.state.distanceTravelled / 1000f >= 100f) && 
                  (SaveManager.Instance.state.distanceTravelled / 1000f < 200f))
         {
-            fruitID = 3;
+            tier = 3;
         }
         else if ((SaveManager.Instance.state.distanceTravelled / 1000f >= 50f) && 
                  (SaveManager.Instance.state.distanceTravelled / 1000f < 100f))
         {
-            fruitID = 2;
+            tier = 2;
         }
         else if ((SaveManager.Instance.state.distanceTravelled / 1000f >= 1f) && 
                  (SaveManager.Instance.state.distanceTravelled / 1000f < 50f))
         {
-            fruitID = 1;
+            tier = 1;
         }
 
-        switch (fruitID)
+        switch (tier)
         {
             case 6:
                 TDLocks[0].SetActive(false);
