@@ -11,7 +11,7 @@ public class CountdownTimer : MonoBehaviour
     public Text timerText;
     private int min;
     private int sec;
-    private int milliseconds;
+    private int hundredths;
     private bool isTimerSoundPlaying;
     public bool runTimer;
 
@@ -35,7 +35,7 @@ public class CountdownTimer : MonoBehaviour
             // For timeLeft 75.456 this gives 01:15:45.
             min = (int)timeLeft / 60;
             sec = (int)timeLeft % 60;
-            milliseconds = (int)(100f*(timeLeft - (min*60) - sec));
+            hundredths = (int)(100f*(timeLeft - (min*60) - sec));
 
             if (timeLeft > 0)
             {
@@ -61,7 +61,7 @@ public class CountdownTimer : MonoBehaviour
                 PlayTimerSound();
             }
 
-            timerText.text = string.Format("{0:00}:{1:00}:{2:00}", min, sec, milliseconds);
+            timerText.text = string.Format("{0:00}:{1:00}:{2:00}", min, sec, hundredths);
         }
         
     }
