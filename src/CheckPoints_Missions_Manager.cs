@@ -354,14 +354,14 @@ public class CheckPoints_Missions_Manager : MonoBehaviour
         }
 
         if (Advertisements.Instance.IsRewardVideoAvailable())
-            Advertisements.Instance.ShowRewardedVideo(MoreTimeVideoCompleteCash);
+            Advertisements.Instance.ShowRewardedVideo(MoreTimeVideoComplete);
         else
         {
             VideoUnavailableUIWindow.Instance.ShowWindow();
         }
     }
 
-    void MoreTimeVideoCompleteCash(bool completed)
+    void MoreTimeVideoComplete(bool completed)
     {
         if (completed)
         {
