@@ -164,11 +164,11 @@ public class Racer_Missions_Manager : MonoBehaviour
         racerCanvas.GetComponent<Canvas>().enabled = false;
         StartMissionContainer.SetActive(false);
     }
-    public void StartMission(int missionID, int AICAr)
+    public void StartMission(int missionID, int AIRacerID)
     {
 
         activeMissionID = missionID;
-        activeAIRacerID = AICAr;
+        activeAIRacerID = AIRacerID;
 
         StartMissionContainer.SetActive(false);
 
