@@ -69,17 +69,12 @@ public class inhouse_system : MonoBehaviour
 	
 	void read_xml()
 	{
-			XmlDocument myXmlDoc = Game_Data;
-			
 			// get the collection of ad_units elements
-			XmlNodeList ListAll = myXmlDoc.GetElementsByTagName("ad_units");
-			// Only direct children of each "ad_units" element are treated as ad units. The unused
-			// Units list holds the same nodes.
+			XmlNodeList ListAll = Game_Data.GetElementsByTagName("ad_units");
+			// Only direct children of each "ad_units" element are treated as ad units.
 			foreach(XmlNode childNode in ListAll)
 			{
 				// Foreach element get the children (which are the ad units)
-				XmlNodeList Units = childNode.ChildNodes;
-
 				foreach(XmlNode ChildUnits in childNode)
 				{
 					get_unit(ChildUnits);
@@ -92,8 +87,7 @@ public class inhouse_system : MonoBehaviour
 		// A node without a "name" attribute, such as a comment or text node, is skipped.
 		if(C.Attributes?["name"]?.Value == ad_name)
 		{
-			XmlNodeList Ad_Units = C.ChildNodes;
-			foreach(XmlNode unity in Ad_Units)
+			foreach(XmlNode unity in C.ChildNodes)
 			{
 					if(unity.Name == "page_link")
 					{
