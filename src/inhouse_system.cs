@@ -75,33 +75,33 @@ public class inhouse_system : MonoBehaviour
 			foreach(XmlNode childNode in ListAll)
 			{
 				// Foreach element get the children (which are the ad units)
-				foreach(XmlNode ChildUnits in childNode)
+				foreach(XmlNode unit in childNode)
 				{
-					get_unit(ChildUnits);
+					get_unit(unit);
 				}			
 			}
 	}
 	
-	void get_unit(XmlNode C)
+	void get_unit(XmlNode unit)
 	{
 		// A node without a "name" attribute, such as a comment or text node, is skipped.
-		if(C.Attributes?["name"]?.Value == ad_name)
+		if(unit.Attributes?["name"]?.Value == ad_name)
 		{
-			foreach(XmlNode unity in C.ChildNodes)
+			foreach(XmlNode child in unit.ChildNodes)
 			{
-					if(unity.Name == "page_link")
+					if(child.Name == "page_link")
 					{
-						android_ad_link = unity.InnerText;
+						android_ad_link = child.InnerText;
 					}
 
-					if(unity.Name == "page_link_2")
+					if(child.Name == "page_link_2")
 					{
-						iOS_ad_link = unity.InnerText;
+						iOS_ad_link = child.InnerText;
 					}
 
-					if(unity.Name == "icon_link")
+					if(child.Name == "icon_link")
 					{
-						icon_link = unity.InnerText;
+						icon_link = child.InnerText;
 					}
 			}
 			// The icon is requested even if no "icon_link" child was found, in which case the URL
