@@ -27,8 +27,7 @@ public class Checkpoints_Finish : MonoBehaviour
         if (!isTriggered && obj.gameObject.tag == "Player")
         {          
             CheckPoints_Missions_Manager.Instance.ShowFinishMissionUI(checkpointMissionId);
-            AudioSource moneyPickupAudio = GetComponent<AudioSource>();
-            moneyPickupAudio.Play();
+            GetComponent<AudioSource>().Play();
             isTriggered = true;
         }
     }

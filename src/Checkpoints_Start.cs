@@ -43,8 +43,7 @@ public class Checkpoints_Start : MonoBehaviour
                 CheckPoints_Missions_Manager.Instance.StartMission(checkpointMissionId);
                 isTriggered = false;
             });
-            AudioSource moneyPickupAudio = GetComponent<AudioSource>();
-            moneyPickupAudio.Play();
+            GetComponent<AudioSource>().Play();
             isTriggered = true;
         }
     }

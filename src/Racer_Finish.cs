@@ -29,8 +29,7 @@ public class Racer_Finish : MonoBehaviour
                 Racer_Missions_Manager.Instance.ShowFinishMissionUI(missionId);
 
                 // porneste sunetul
-                AudioSource audio = GetComponent<AudioSource>();
-                audio.Play();
+                GetComponent<AudioSource>().Play();
 
                 isTriggered = true;
 

@@ -45,8 +45,7 @@ public class Racer_Start : MonoBehaviour
 
             });
 
-            var OpenWindow = GetComponent<AudioSource>();
-            OpenWindow.Play();
+            GetComponent<AudioSource>().Play();
             isTriggered = true;
 
         }
