@@ -209,7 +209,7 @@ public class UIDashboardInputs : MonoBehaviour
             return;
 
         // Get Speed and RPM from active player vehicle.
-        AccelerationImage.fillAmount = (float)RCC_SceneManager.Instance.activePlayerVehicle.engineRPM / 7000f;
+        AccelerationImage.fillAmount = RCC_SceneManager.Instance.activePlayerVehicle.engineRPM / 7000f;
         KMH = RCC_SceneManager.Instance.activePlayerVehicle.speed;
         direction = RCC_SceneManager.Instance.activePlayerVehicle.direction;
         Gear = RCC_SceneManager.Instance.activePlayerVehicle.currentGear;
@@ -241,7 +241,7 @@ public class UIDashboardInputs : MonoBehaviour
                 }
                 else
                 {
-                    SpeedLabel.text = ((float)KMH * .62f).ToString("0");
+                    SpeedLabel.text = (KMH * .62f).ToString("0");
                     KMHLabel.text = "MPH";
                 }
             }

@@ -52,12 +52,12 @@ public class UnlockNewCarManager : MonoBehaviour
         {
             // distanceTravelled is divided by 1000 to get kilometres, e.g. 2500 becomes 2.50
             // against the cost in KM.
-            distanceT.text = ((float)SaveManager.Instance.state.distanceTravelled / 1000).ToString("f2") + "/" + ((float)carCostKm[currCarToUnlock]).ToString("f2") + " KM";
-            kmSlider.value = ((float)SaveManager.Instance.state.distanceTravelled / 1000) / ((float)carCostKm[currCarToUnlock]);
+            distanceT.text = (SaveManager.Instance.state.distanceTravelled / 1000).ToString("f2") + "/" + ((float)carCostKm[currCarToUnlock]).ToString("f2") + " KM";
+            kmSlider.value = (SaveManager.Instance.state.distanceTravelled / 1000) / carCostKm[currCarToUnlock];
 
             // Once the distance reaches the cost, the progress text is replaced by a garage prompt
             // and the car button is enabled.
-            if ((float)SaveManager.Instance.state.distanceTravelled / 1000 >= (float)carCostKm[currCarToUnlock])
+            if (SaveManager.Instance.state.distanceTravelled / 1000 >= carCostKm[currCarToUnlock])
             {
                 carButton.interactable = true;
                 distanceT.text = "Go to Garage to unlock!";
@@ -73,10 +73,10 @@ public class UnlockNewCarManager : MonoBehaviour
         {
             // Both sides are scaled by 0.62, so the slider ratio and the unlock check match the KM
             // branch; only the text changes.
-            distanceT.text = ((float)SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f).ToString("f2") + "/" + (((float)carCostKm[currCarToUnlock]) * 0.62f).ToString("f2") + " mi";
-            kmSlider.value = ((float)SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f) / (((float)carCostKm[currCarToUnlock]) * 0.62f);
+            distanceT.text = (SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f).ToString("f2") + "/" + (carCostKm[currCarToUnlock] * 0.62f).ToString("f2") + " mi";
+            kmSlider.value = (SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f) / (carCostKm[currCarToUnlock] * 0.62f);
 
-            if ((float)SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f >= (float)carCostKm[currCarToUnlock] * 0.62f)
+            if (SaveManager.Instance.state.distanceTravelled / 1000 * 0.62f >= carCostKm[currCarToUnlock] * 0.62f)
             {
                 carButton.interactable = true;
                 distanceT.text = "Go to Garage to unlock!";
