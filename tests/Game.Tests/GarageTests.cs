@@ -13,7 +13,7 @@ public class GarageTests
         Play.Garage();
         Play.Do("call GarageManager PreviousVehicle");
         Assert.Equal("42", Play.Text("GarageManager.carIDText"));
-        Assert.Single(Enumerable.Range(0, 42), i => Play.Shown("GarageCar" + i));
+        Assert.Single(Enumerable.Range(0, Scenes.Cars), i => Play.Shown("GarageCar" + i));
         Assert.True(Play.Shown("GarageCar41") && Play.Shown("GarageManager.Lock"));
         Assert.True(Play.Shown("GarageManager.moneyButton") && Play.Shown("GarageManager.goldButton"));
         Assert.False(Play.Shown("GarageManager.kmButton"));
